@@ -105,7 +105,7 @@ namespace TelreRo.HomeManager.DAL
 		/// </summary>
 		public void AddPicture(Picture inventoryPicture)
 		{
-			string path = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)+@"\Home Manager\Pictures\";
+			string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Home Manager", "Pictures") + Path.DirectorySeparatorChar;
 			
 			if (!Directory.Exists(path))
 			{
