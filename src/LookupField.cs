@@ -98,7 +98,7 @@ namespace TelreRo.HomeManager.DAL
 		/// </summary>
 		public override bool Equals(object obj)
 		{
-			if (obj == null || base.GetType() != obj.GetType()) 
+			if (obj == null || GetType() != obj.GetType()) 
 			{
 				return false;
 			}
