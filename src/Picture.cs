@@ -62,22 +62,19 @@ namespace TelreRo.HomeManager.DAL
 
 					g.Clear(Color.WhiteSmoke);	
 					
-					Color penColor = Color.Blue;
-					int penWidth = 4;
-					Pen p = new Pen(Color.Black, penWidth);
+					int margin = 4;
 					int emSize = 10;
         
 					Font font = new Font("Arial", emSize);
-					SolidBrush b2 = new SolidBrush(penColor);
 
-					SolidBrush b3 = new SolidBrush(Color.Black);
+					SolidBrush textBrush = new SolidBrush(Color.Black);
                     
 					// Text starts 4 pixels in and at y = 150/2 - 10 = 65, roughly the middle of
 					// the 150-pixel square.
 					g.DrawString("Picture Not Available",
 						font,
-						b3,
-						penWidth,
+						textBrush,
+						margin,
 						150/2-emSize);
 
 					invalidimagebitmap=b;
