@@ -11,7 +11,7 @@ namespace TelreRo.HomeManager.DAL
 	public class Picture
 	{
 		private string filename;
-		private static Bitmap invalidimagebitmap;
+		private static Bitmap invalidbitmapimage;
 
 		public Picture(string fileName)
 		{
@@ -55,7 +55,7 @@ namespace TelreRo.HomeManager.DAL
 			get
 			{
 				// Built once and shared by all pictures, so callers must not dispose it.
-				if (invalidimagebitmap == null)
+				if (invalidbitmapimage == null)
 				{
 					Bitmap b = new Bitmap(150,150);
 					Graphics g = Graphics.FromImage(b);
@@ -77,9 +77,9 @@ namespace TelreRo.HomeManager.DAL
 						margin,
 						150/2-emSize);
 
-					invalidimagebitmap=b;
+					invalidbitmapimage=b;
 				}
-				return invalidimagebitmap;
+				return invalidbitmapimage;
 			}
 		}
 	}
