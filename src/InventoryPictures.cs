@@ -203,17 +203,16 @@ namespace TelreRo.HomeManager.DAL
 		}
 
 		/// <summary>
-		/// The argument is the 0-based load position, not a record id; reading it also resets the
-		/// cursor to 0.
+		/// The picture at a 0-based load position; reading it also resets the cursor to 0.
 		/// </summary>
-		public object this[int inventoryRecordID]
+		public object this[int position]
 		{
 			get 
 			{
 				currentposition=0;
 				if (inventorypictures.Count>0)
 				{
-					return inventorypictures[inventoryRecordID];
+					return inventorypictures[position];
 				}
 				return null;
 			}
